@@ -273,7 +273,7 @@ namespace UCBroadcastMessageTool
 						}
 						Logger.Log("    Converted WAV path=" + text, true, true, false, false, false, false, false);
 					}
-					else
+					else if (!this.convert_checkBox.Checked)
 					{
 						text = this.textBox_MessageFile.Text;
 					}

@@ -1,0 +1,15 @@
+using System.Windows.Forms;
+
+namespace UCBroadcastMessageTool
+{
+    public class CustomDataGridView : DataGridView
+    {
+        /// <summary>
+        /// Makes the columns fill the grid's width.
+        /// </summary>
+        public void ForceResize()
+        {
+            AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
+        }
+    }
+}
