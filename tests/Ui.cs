@@ -148,7 +148,8 @@ namespace Tests
                 {
                     while (reader.Read())
                     {
-                        rows.Add(string.Join("|", Enumerable.Range(0, reader.FieldCount).Select(i => reader.GetValue(i).ToString())));
+                        rows.Add(string.Join("|", Enumerable.Range(0, reader.FieldCount).Select(i =>
+                            reader.GetValue(i) is byte[] bytes ? Convert.ToBase64String(bytes) : reader.GetValue(i).ToString())));
                     }
                 }
                 return rows;
