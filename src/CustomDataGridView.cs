@@ -9,7 +9,10 @@ namespace UCBroadcastMessageTool
         /// </summary>
         public void ForceResize()
         {
-            AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
+            foreach (DataGridViewColumn column in Columns)
+            {
+                column.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+            }
         }
     }
 }

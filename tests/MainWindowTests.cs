@@ -55,8 +55,8 @@ namespace Tests
         [Fact]
         public void BrowsePutsTheWavPathInTheBox()
         {
-            var wav = Path.GetTempFileName() + ".wav";
-            File.WriteAllText(wav, "");
+            Ui.NewServers();
+            var wav = SendTests.StereoWav();
             Ui.Run(() =>
             {
                 var form = Ui.Main();

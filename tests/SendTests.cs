@@ -15,7 +15,7 @@ namespace Tests
 
         internal static string StereoWav()
         {
-            var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".wav");
+            var path = Path.Combine(Ui.ServersDir, Guid.NewGuid() + ".wav");
             using (var writer = new WaveFileWriter(path, new WaveFormat(44100, 16, 2)))
             {
                 var samples = Enumerable.Range(0, 44100).Select(i => (byte)(i * 7)).ToArray();
@@ -26,7 +26,7 @@ namespace Tests
 
         static string Csv(string pText)
         {
-            var path = Path.GetTempFileName() + ".csv";
+            var path = Path.Combine(Ui.ServersDir, Guid.NewGuid() + ".csv");
             File.WriteAllText(path, pText);
             return path;
         }
@@ -129,6 +129,7 @@ namespace Tests
         [Fact]
         public void CsvHeaderRules()
         {
+            Ui.NewServers();
             int alias, extension;
             var said = Ui.Run(() =>
             {
