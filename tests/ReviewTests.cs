@@ -16,10 +16,7 @@ namespace Tests
         /// <summary>The main window with the sample server added and holding pMessages messages; jsmith heard them.</summary>
         static FormMain Setup(int pMessages)
         {
-            Ui.NewServers();
-            FormMain form = null;
-            Ui.Run(() => form = Ui.Main());
-            Ui.AddSample(form);
+            var form = Ui.MainWithServers();
             for (int i = 0; i < pMessages; i++)
             {
                 Assert.True(FormMain.CxnServers[0].UploadBroadcastMessage(SendTests.StereoWav(), new DateTime(2027, 1, 2), new DateTime(2027, 1, 1, 8, 30, 0),

@@ -43,12 +43,8 @@ namespace Tests
         [Fact]
         public void RunSendsTheConvertedMessageToEveryServerWithDebugLines()
         {
-            Ui.NewServers(Ui.Server, "second");
             Environment.SetEnvironmentVariable("PATH", Path.GetFullPath(Path.Combine(Ui.Here, "../../../../stubs")) + ":" + Environment.GetEnvironmentVariable("PATH"));
-            FormMain form = null;
-            Ui.Run(() => form = Ui.Main());
-            Ui.AddSample(form);
-            Ui.AddSample(form, "second");
+            var form = Ui.MainWithServers(Ui.Server, "second");
             long logLength = new FileInfo(Logger.CurrentLogFileName).Length;
             var said = Ui.Run(() =>
             {
@@ -81,10 +77,7 @@ namespace Tests
         [InlineData("radioSendMessageToAllButSelectedUsers", "admin|0,bbrown|0,jsmith|1,lgarcia|0,mjones|1")]
         public void RunMarksHeardByTheCsvMode(string pRadio, string pExpected)
         {
-            Ui.NewServers();
-            FormMain form = null;
-            Ui.Run(() => form = Ui.Main());
-            Ui.AddSample(form);
+            var form = Ui.MainWithServers();
             long logLength = new FileInfo(Logger.CurrentLogFileName).Length;
             var said = Ui.Run(() =>
             {

@@ -13,10 +13,7 @@ namespace Tests
         [Fact]
         public void AddListsTheServerOnceAndShowsItsDetails()
         {
-            Ui.NewServers();
-            FormMain form = null;
-            Ui.Run(() => form = Ui.Main());
-            Ui.AddSample(form);
+            var form = Ui.MainWithServers();
             Assert.Equal(new[] { Ui.Server }, List(form).Items.Cast<string>());
 
             var said = Ui.Run(() => form.buttonAddServer.PerformClick(), Ui.Fill("OK", Ui.Server, "admin", "Admin123"), "OK");
@@ -55,10 +52,7 @@ namespace Tests
         [Fact]
         public void RemoveAsksAndNeedsASelection()
         {
-            Ui.NewServers();
-            FormMain form = null;
-            Ui.Run(() => form = Ui.Main());
-            Ui.AddSample(form);
+            var form = Ui.MainWithServers();
             var said = Ui.Run(() =>
             {
                 form.buttonRemoveServer.PerformClick();
@@ -76,11 +70,7 @@ namespace Tests
         [Fact]
         public void SaveThenOpenRestoresServersAndSharedCredentials()
         {
-            Ui.NewServers(Ui.Server, "gone");
-            FormMain form = null;
-            Ui.Run(() => form = Ui.Main());
-            Ui.AddSample(form);
-            Ui.AddSample(form, "gone");
+            var form = Ui.MainWithServers(Ui.Server, "gone");
             var said = Ui.Run(() =>
             {
                 form.checkBox_SameCreds.Checked = true;

@@ -130,6 +130,16 @@ namespace Tests
             return form;
         }
 
+        /// <summary>Fresh servers under pNames (the sample when none), the main window, and each server added.</summary>
+        internal static FormMain MainWithServers(params string[] pNames)
+        {
+            NewServers(pNames);
+            FormMain form = null;
+            Run(() => form = Main());
+            foreach (var name in pNames.DefaultIfEmpty(Server)) AddSample(form, name);
+            return form;
+        }
+
         /// <summary>Adds the sample server through the Add button, with the sample login.</summary>
         internal static void AddSample(FormMain pForm, string pName = Server)
         {
