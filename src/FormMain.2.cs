@@ -51,7 +51,7 @@ namespace UCBroadcastMessageTool
         private List<UserDetails> _csvUsers;
         private UnityConnectionServerOdbcSdk _cxn;
 
-        public int CsvUserCount { get { return (_csvUsers == null ? 1 : _csvUsers.Count); } }
+        public int CsvUserCount { get { return (_csvUsers == null ? 0 : _csvUsers.Count); } }
         
         /// <summary>
         /// The constructor only checks that the file exists. Users are loaded later by
@@ -116,9 +116,9 @@ namespace UCBroadcastMessageTool
         /// </summary>
         public bool UpdateUserSeenList(string pBroadcastMessageObjectid, bool pSendMessagesToSelectedUsers = true)
         {
-            if (_csvUsers.Count == 0)
+            if (_csvUsers == null || _csvUsers.Count == 0)
             {
-                Logger.Log("(warning) no users found in CSV file for the local Conneciton server:" + _cxn.DatabaseServerName + " for limited send functionality");
+                Logger.Log("(warning) no users found in CSV file for the local Conneciton server:" + _cxn?.DatabaseServerName + " for limited send functionality");
                 return false;
             }
             if (_cxn == null || _cxn.DatabaseConnectionStatus != System.Data.ConnectionState.Open)
@@ -253,7 +253,7 @@ namespace UCBroadcastMessageTool
                     catch (Microsoft.VisualBasic.FileIO.MalformedLineException)
                     {
                         // A malformed line is logged but counted neither good nor bad.
-                        Logger.Log("(error) Invalid line format in AddUsersFromCsv on LimitedMessageSend.cs:" + fields);
+                        Logger.Log("(error) Invalid line format in AddUsersFromCsv on LimitedMessageSend.cs:" + parser.ErrorLine);
                     }
                 } // parser end
             } // parser dispose

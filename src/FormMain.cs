@@ -227,6 +227,7 @@ namespace UCBroadcastMessageTool
 				if (this.menuDebugMode.Checked)
 				{
 					cxnServer.DebugMode = true;
+					cxnServer.DebugEvents -= new ConnectionServer.LoggingEventHandler(this.LogHttpDebugEvents);
 					cxnServer.DebugEvents += new ConnectionServer.LoggingEventHandler(this.LogHttpDebugEvents);
 				}
 				else
@@ -234,6 +235,7 @@ namespace UCBroadcastMessageTool
 					cxnServer.DebugMode = false;
 					cxnServer.DebugEvents -= new ConnectionServer.LoggingEventHandler(this.LogHttpDebugEvents);
 				}
+				cxnServer.ErrorEvents -= new ConnectionServer.LoggingEventHandler(this.LogHttpErrorEvents);
 				cxnServer.ErrorEvents += new ConnectionServer.LoggingEventHandler(this.LogHttpErrorEvents);
 			}
 			Logger.Log("", true, true, false, false, false, false, false);
@@ -254,7 +256,10 @@ namespace UCBroadcastMessageTool
 			this.button_Browse.Enabled = false;
 			this.button_RunMain.Enabled = false;
 			this.button_ExitMain.Enabled = false;
+			base.Enabled = false;
 			base.Refresh();
+			string messageFile = this.textBox_MessageFile.Text;
+			string csvPath = this.textUserCsvPath.Text;
 			Task task = Task.Factory.StartNew(delegate()
 			{
 				string text = "";
@@ -263,8 +268,8 @@ namespace UCBroadcastMessageTool
 					Logger.Log("**** Uploading message to server:" + connectionServer, true, true, false, false, false, false, false);
 					if (this.convert_checkBox.Checked && string.IsNullOrEmpty(text))
 					{
-						Logger.Log("    Converting WAV to PCM format:" + this.textBox_MessageFile.Text, true, true, false, false, false, false, false);
-						text = connectionServer.ConvertWavFileToPcm(this.textBox_MessageFile.Text);
+						Logger.Log("    Converting WAV to PCM format:" + messageFile, true, true, false, false, false, false, false);
+						text = connectionServer.ConvertWavFileToPcm(messageFile);
 						if (string.IsNullOrEmpty(text))
 						{
 							Logger.Log("(error) wav file conversion into PCM failed", true, true, false, false, false, false, false);
@@ -275,7 +280,7 @@ namespace UCBroadcastMessageTool
 					}
 					else if (!this.convert_checkBox.Checked)
 					{
-						text = this.textBox_MessageFile.Text;
+						text = messageFile;
 					}
 					Logger.Log("    **Sending message to server:" + connectionServer, true, true, false, false, false, false, false);
 					WebCallResult webCallResult = connectionServer.UploadBroadcastMessage(text, this.dateTimePicker_startDate.Value, this.dateTimePicker_startTime.Value, this.dateTimePicker_endDate.Value, this.dateTimePicker_endTime.Value);
@@ -288,11 +293,11 @@ namespace UCBroadcastMessageTool
 						Logger.Log("    ** Message Sent ****", true, true, false, false, false, false, false);
 						if (this.radioSendMessagesToOnlySelectedUsers.Checked)
 						{
-							this.UpdateSeenStatusOfMessagesForCsvUsers(connectionServer, true);
+							this.UpdateSeenStatusOfMessagesForCsvUsers(connectionServer, csvPath, true);
 						}
 						else if (this.radioSendMessageToAllButSelectedUsers.Checked)
 						{
-							this.UpdateSeenStatusOfMessagesForCsvUsers(connectionServer, false);
+							this.UpdateSeenStatusOfMessagesForCsvUsers(connectionServer, csvPath, false);
 						}
 					}
 				}
@@ -302,16 +307,20 @@ namespace UCBroadcastMessageTool
 			this._splashScreen.Show(this);
 			base.Cursor = Cursors.WaitCursor;
 			Thread.Sleep(1);
-			task.Wait();
+			while (!task.Wait(100))
+			{
+				Application.DoEvents();
+			}
 			this._splashScreen.Close();
             base.Cursor = this.DefaultCursor;
 			this.button_Browse.Enabled = true;
 			this.button_RunMain.Enabled = true;
 			this.button_ExitMain.Enabled = true;
+			base.Enabled = true;
 			Cursor.Current = Cursors.Default;
 		}
 
-		private void UpdateSeenStatusOfMessagesForCsvUsers(ConnectionServer oServer, bool pSendMessagesToSelectedUsers = true)
+		private void UpdateSeenStatusOfMessagesForCsvUsers(ConnectionServer oServer, string pCsvPath, bool pSendMessagesToSelectedUsers = true)
 		{
 			Logger.Log("    Updating seen status for new broadcast message for server=" + oServer.ServerName, true, true, false, false, false, false, false);
 			LimitedMessageSend limitedMessageSend;
@@ -319,7 +328,7 @@ namespace UCBroadcastMessageTool
 
 			try
 			{
-                limitedMessageSend = new LimitedMessageSend(this.textUserCsvPath.Text);
+                limitedMessageSend = new LimitedMessageSend(pCsvPath);
 				
 			}
 			catch (Exception ex)
@@ -339,9 +348,11 @@ namespace UCBroadcastMessageTool
 				return;
 			}
 			oServer.DebugMode = this.menuDebugMode.Checked;
+			oServer.DebugEvents -= new ConnectionServer.LoggingEventHandler(this.OServerOnDebugEvents);
 			oServer.DebugEvents += new ConnectionServer.LoggingEventHandler(this.OServerOnDebugEvents);
+			oServer.ErrorEvents -= new ConnectionServer.LoggingEventHandler(this.OServerOnErrorEvents);
 			oServer.ErrorEvents += new ConnectionServer.LoggingEventHandler(this.OServerOnErrorEvents);
-			limitedMessageSend.AddUsersFromCsv(this.textUserCsvPath.Text);
+			limitedMessageSend.AddUsersFromCsv(pCsvPath);
 			if (limitedMessageSend.CsvUserCount == 0)
 			{
 				Logger.Log("(warning) No users found in CSV file passed to LimitedMessageSend constructor", true, true, false, false, false, false, false);
@@ -440,7 +451,7 @@ namespace UCBroadcastMessageTool
 			}
 			foreach (string text in list)
 			{
-				if (!text.Equals("root"))
+				if (!text.Equals("root") && !FormMain.CxnServers.Any((ConnectionServer oServer) => oServer.ServerName.Equals(text)))
 				{
 					if (!SettingsSqliteDatabaseFunctions.GetServerLoginInfo(text, false, out oLogin, out num, out oPassword))
 					{
@@ -458,8 +469,8 @@ namespace UCBroadcastMessageTool
 						{
 							try
 							{
-								item = new ConnectionServer(text, oLogin, oPassword, true);
-								Logger.Log("Connected to server for CUPI functionality using SSL3", true, true, false, false, false, false, false);
+								item = new ConnectionServer(text, oLogin, oPassword, false);
+								Logger.Log("Connected to server for CUPI functionality on second try", true, true, false, false, false, false, false);
 							}
 							catch (Exception ex2)
 							{

@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Cisco.Utility;
+using Microsoft.Data.Sqlite;
 using NAudio.Wave;
 using UCBroadcastMessageTool;
 using Xunit;
@@ -46,8 +49,17 @@ namespace Tests
             Environment.SetEnvironmentVariable("PATH", Path.GetFullPath(Path.Combine(Ui.Here, "../../../../stubs")) + ":" + Environment.GetEnvironmentVariable("PATH"));
             var form = Ui.MainWithServers(Ui.Server, "second");
             long logLength = new FileInfo(Logger.CurrentLogFileName).Length;
+            var ticks = new List<DateTime>();
             var said = Ui.Run(() =>
             {
+                // The first server is busy for a second; the window keeps handling its messages meanwhile.
+                var watch = new Timer { Interval = 10 };
+                watch.Tick += (s, e) => { if (!form.Get<Button>("button_RunMain").Enabled) ticks.Add(DateTime.Now); };
+                watch.Start();
+                var busy = new SqliteConnection("Pooling=False;Data Source=" + Path.Combine(Ui.ServersDir, Ui.Server + ".db"));
+                busy.Open();
+                new SqliteCommand("BEGIN EXCLUSIVE", busy).ExecuteNonQuery();
+                Task.Delay(1000).ContinueWith(t => busy.Dispose());
                 form.Get<TextBox>("textBox_MessageFile").Text = StereoWav();
                 form.Get<ToolStripMenuItem>("menuDebugMode").PerformClick();
                 form.Get<DateTimePicker>("dateTimePicker_startDate").Value = new DateTime(2027, 1, 2);
@@ -58,6 +70,7 @@ namespace Tests
             }, "Yes", "Yes");
             Assert.StartsWith("Finished. 0 error(s) and 0 warning(s)", said[1]);
             Assert.Contains("[debug] Request to second: POST broadcastmessage", LogSince(logLength));
+            Assert.True(ticks.Zip(ticks.Skip(1), (pEarlier, pLater) => pLater - pEarlier).Max() < TimeSpan.FromMilliseconds(500));
 
             Func<int, int, string> utc = (pDay, pHour) => new DateTime(2027, 1, pDay, pHour, pHour == 8 ? 30 : 0, 0, DateTimeKind.Local).ToUniversalTime().ToString("yyyy-MM-dd HH:mm:ss");
             foreach (var server in new[] { Ui.Server, "second" })
@@ -164,6 +177,11 @@ namespace Tests
             Assert.Equal(2, send.CsvUserCount);
             Assert.Contains("good lines found in CSV=3, bad lines=2", LogSince(logLength));
             Assert.False(new LimitedMessageSend(csv).AttachToConnectionServer(Ui.Server, "admin", "wrong", out error));
+
+            // Not attached: no users are read, and none can be marked.
+            send = new LimitedMessageSend(csv);
+            send.AddUsersFromCsv(csv);
+            Assert.False(send.UpdateUserSeenList("no message"));
         }
     }
 }

@@ -87,8 +87,9 @@ namespace Tests
             {
                 form = Ui.Main();
                 form.Get<ToolStripMenuItem>("openToolStripMenuItem").PerformClick();
-            }, "OK");
-            Assert.StartsWith("Failed to login to server:gone as useradmin", said.Single());
+                form.Get<ToolStripMenuItem>("openToolStripMenuItem").PerformClick();
+            }, "OK", "OK");
+            Assert.All(said, pSaid => Assert.StartsWith("Failed to login to server:gone as useradmin", pSaid));
             Assert.Equal(new[] { Ui.Server }, List(form).Items.Cast<string>());
             Assert.True(form.checkBox_SameCreds.Checked);
             Assert.Equal("admin", form.Get<TextBox>("textBox_User").Text);
