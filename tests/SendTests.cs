@@ -67,6 +67,7 @@ namespace Tests
                 form.Get<DateTimePicker>("dateTimePicker_endDate").Value = new DateTime(2027, 1, 3);
                 form.Get<DateTimePicker>("dateTimePicker_endTime").Value = new DateTime(2026, 12, 1, 17, 0, 0);
                 form.Get<Button>("button_RunMain").PerformClick();
+                watch.Dispose();
             }, "Yes", "Yes");
             Assert.StartsWith("Finished. 0 error(s) and 0 warning(s)", said[1]);
             Assert.Contains("[debug] Request to second: POST broadcastmessage", LogSince(logLength));

@@ -89,6 +89,7 @@ namespace Tests
                 form.Get<ToolStripMenuItem>("openToolStripMenuItem").PerformClick();
                 form.Get<ToolStripMenuItem>("openToolStripMenuItem").PerformClick();
             }, "OK", "OK");
+            Assert.Equal(2, said.Count);
             Assert.All(said, pSaid => Assert.StartsWith("Failed to login to server:gone as useradmin", pSaid));
             Assert.Equal(new[] { Ui.Server }, List(form).Items.Cast<string>());
             Assert.True(form.checkBox_SameCreds.Checked);
