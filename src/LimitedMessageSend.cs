@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
-using System.Windows.Forms;
 using Cisco.UnityConnection.OdbcSdk;
-using Cisco.UnityConnection.User.RestFunctions;
 using Cisco.Utility;
 
 namespace UCBroadcastMessageTool
@@ -396,44 +394,4 @@ namespace UCBroadcastMessageTool
         }
 
       }
-    internal static class Program
-    {
-        /// <summary>
-        ///     The main entry point for the application.
-        /// </summary>
-        [STAThread]
-        private static void Main()
-        {
-            // Visual styles must be enabled before any form or control is created.
-            Application.EnableVisualStyles();
-            Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new FormMain());
-        }
-    }
-    public partial class ViewServer : Form
-    {
-        string _serverID;
-
-        public ViewServer() { InitializeComponent(); }
-
-        public string ServerID
-        {
-            get { return _serverID; }
-            set { _serverID = value; }
-        }
-
-        private ConnectionServer srv;
-
-        void ViewServer_Load(object sender, EventArgs e)
-        {
-            // ServerID must equal a ServerName in FormMain.CxnServers before the form loads; the
-            // fields below show the matched server.
-            srv = FormMain.CxnServers.Find(s => s.ServerName == ServerID);
-
-            textBox_ServerIPFQDN.Text = srv.ServerName;
-            textBox_UserName.Text = srv.LoginName;
-            textBox_Password.Text = srv.LoginPw;
-        }
-        void button_OK_Click(object sender, EventArgs e) { Close(); }
-    }
 }
