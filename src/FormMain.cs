@@ -35,9 +35,9 @@ namespace UCBroadcastMessageTool
 
 		private ToolStripMenuItem exitToolStripMenuItem;
 
-		private ToolStripMenuItem aboutToolStripMenuItem;
+		private ToolStripMenuItem helpMenuToolStripMenuItem;
 
-		private ToolStripMenuItem aboutToolStripMenuItem1;
+		private ToolStripMenuItem aboutToolStripMenuItem;
 
 		private Button button_RunMain;
 
@@ -122,7 +122,7 @@ namespace UCBroadcastMessageTool
 		{
 			if (e.Alt && e.KeyCode.ToString() == "A")
 			{
-                this.ButtonOk_Click(sender, e);
+                this.ButtonAddServer_Click(sender, e);
 			}
 		}
 
@@ -134,7 +134,7 @@ namespace UCBroadcastMessageTool
 			}
 		}
 
-		private void AboutToolStripMenuItem1_Click(object sender, EventArgs e)
+		private void AboutToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			About page_about = new About();
 			page_about.ShowDialog();
@@ -158,7 +158,7 @@ namespace UCBroadcastMessageTool
 			}
 		}
 
-		private void ButtonOk_Click(object sender, EventArgs e)
+		private void ButtonAddServer_Click(object sender, EventArgs e)
 		{
 			if (this.checkBox_SameCreds.Checked)
 			{
@@ -377,7 +377,7 @@ namespace UCBroadcastMessageTool
 			Logger.Log("[DEBUG] " + logEventArgs.Line, true, true, false, false, false, false, false);
 		}
 
-		private void button1_Click(object sender, EventArgs e)
+		private void ButtonRemoveServer_Click(object sender, EventArgs e)
 		{
 			if (this.listBox_Servers.SelectedIndex == -1)
 			{
@@ -637,10 +637,10 @@ namespace UCBroadcastMessageTool
 			this.exitToolStripMenuItem = new ToolStripMenuItem();
 			this.optionsToolStripMenuItem = new ToolStripMenuItem();
 			this.menuDebugMode = new ToolStripMenuItem();
-			this.aboutToolStripMenuItem = new ToolStripMenuItem();
+			this.helpMenuToolStripMenuItem = new ToolStripMenuItem();
 			this.helpToolStripMenuItem = new ToolStripMenuItem();
 			this.toolStripSeparator2 = new ToolStripSeparator();
-			this.aboutToolStripMenuItem1 = new ToolStripMenuItem();
+			this.aboutToolStripMenuItem = new ToolStripMenuItem();
 			this.label1 = new Label();
 			this.listBox_Servers = new ListBox();
 			this.checkBox_SameCreds = new CheckBox();
@@ -685,7 +685,7 @@ namespace UCBroadcastMessageTool
 			{
 				this.fileToolStripMenuItem,
 				this.optionsToolStripMenuItem,
-				this.aboutToolStripMenuItem
+				this.helpMenuToolStripMenuItem
 			});
             this.menuStrip1.Location = new Point(0, 0);
             this.menuStrip1.Name = "menuStrip1";
@@ -735,15 +735,15 @@ namespace UCBroadcastMessageTool
             this.menuDebugMode.Size = new Size(143, 22);
             this.menuDebugMode.Text = "Debug Mode";
 
-            this.aboutToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[]
+            this.helpMenuToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[]
 			{
 				this.helpToolStripMenuItem,
 				this.toolStripSeparator2,
-				this.aboutToolStripMenuItem1
+				this.aboutToolStripMenuItem
 			});
-            this.aboutToolStripMenuItem.Name = "aboutToolStripMenuItem";
-            this.aboutToolStripMenuItem.Size = new Size(44, 20);
-            this.aboutToolStripMenuItem.Text = "Help";
+            this.helpMenuToolStripMenuItem.Name = "helpMenuToolStripMenuItem";
+            this.helpMenuToolStripMenuItem.Size = new Size(44, 20);
+            this.helpMenuToolStripMenuItem.Text = "Help";
 
             this.helpToolStripMenuItem.Name = "helpToolStripMenuItem";
             this.helpToolStripMenuItem.Size = new Size(107, 22);
@@ -753,10 +753,10 @@ namespace UCBroadcastMessageTool
             this.toolStripSeparator2.Name = "toolStripSeparator2";
             this.toolStripSeparator2.Size = new Size(104, 6);
 
-            this.aboutToolStripMenuItem1.Name = "aboutToolStripMenuItem1";
-            this.aboutToolStripMenuItem1.Size = new Size(107, 22);
-            this.aboutToolStripMenuItem1.Text = "&About";
-            this.aboutToolStripMenuItem1.Click += new EventHandler(this.AboutToolStripMenuItem1_Click);
+            this.aboutToolStripMenuItem.Name = "aboutToolStripMenuItem";
+            this.aboutToolStripMenuItem.Size = new Size(107, 22);
+            this.aboutToolStripMenuItem.Text = "&About";
+            this.aboutToolStripMenuItem.Click += new EventHandler(this.AboutToolStripMenuItem_Click);
 
             this.label1.AutoSize = true;
             this.label1.Location = new Point(288, 17);
@@ -963,7 +963,7 @@ namespace UCBroadcastMessageTool
             this.buttonRemoveServer.TabIndex = 18;
             this.buttonRemoveServer.Text = " Remove";
             this.buttonRemoveServer.TextAlign = ContentAlignment.MiddleLeft;
-            this.buttonRemoveServer.Click += new EventHandler(this.button1_Click);
+            this.buttonRemoveServer.Click += new EventHandler(this.ButtonRemoveServer_Click);
 
             this.buttonAddServer.Image = Resources.more_24;
             this.buttonAddServer.ImageAlign = ContentAlignment.MiddleRight;
@@ -972,7 +972,7 @@ namespace UCBroadcastMessageTool
             this.buttonAddServer.Size = new Size(83, 30);
             this.buttonAddServer.TabIndex = 17;
             this.buttonAddServer.Text = "Add  ";
-            this.buttonAddServer.Click += new EventHandler(this.ButtonOk_Click);
+            this.buttonAddServer.Click += new EventHandler(this.ButtonAddServer_Click);
 
             this.pictureBox1.Image = Resources.Broadcast_message_1242_128;
             this.pictureBox1.Location = new Point(455, 49);

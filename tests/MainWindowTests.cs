@@ -25,7 +25,7 @@ namespace Tests
         [Fact]
         public void AboutShowsVersionAndHomePage()
         {
-            var said = Ui.Run(() => Ui.Main().Get<ToolStripMenuItem>("aboutToolStripMenuItem1").PerformClick(), "OK");
+            var said = Ui.Run(() => Ui.Main().Get<ToolStripMenuItem>("aboutToolStripMenuItem").PerformClick(), "OK");
             Assert.Contains("Version " + Application.ProductVersion, said.Single());
             Assert.Contains("BroadcastMessageManager.html", said.Single());
         }
