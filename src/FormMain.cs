@@ -262,28 +262,28 @@ namespace UCBroadcastMessageTool
 			string csvPath = this.textUserCsvPath.Text;
 			Task task = Task.Factory.StartNew(delegate()
 			{
-				string text = "";
+				string wavFilePath = "";
 				foreach (ConnectionServer connectionServer in FormMain.CxnServers)
 				{
 					Logger.Log("**** Uploading message to server:" + connectionServer, true, true, false, false, false, false, false);
-					if (this.convert_checkBox.Checked && string.IsNullOrEmpty(text))
+					if (this.convert_checkBox.Checked && string.IsNullOrEmpty(wavFilePath))
 					{
 						Logger.Log("    Converting WAV to PCM format:" + messageFile, true, true, false, false, false, false, false);
-						text = connectionServer.ConvertWavFileToPcm(messageFile);
-						if (string.IsNullOrEmpty(text))
+						wavFilePath = connectionServer.ConvertWavFileToPcm(messageFile);
+						if (string.IsNullOrEmpty(wavFilePath))
 						{
 							Logger.Log("(error) wav file conversion into PCM failed", true, true, false, false, false, false, false);
 							Logger.Log("Aborting broadcast message", true, true, false, false, false, false, false);
 							return;
 						}
-						Logger.Log("    Converted WAV path=" + text, true, true, false, false, false, false, false);
+						Logger.Log("    Converted WAV path=" + wavFilePath, true, true, false, false, false, false, false);
 					}
 					else if (!this.convert_checkBox.Checked)
 					{
-						text = messageFile;
+						wavFilePath = messageFile;
 					}
 					Logger.Log("    **Sending message to server:" + connectionServer, true, true, false, false, false, false, false);
-					WebCallResult webCallResult = connectionServer.UploadBroadcastMessage(text, this.dateTimePicker_startDate.Value, this.dateTimePicker_startTime.Value, this.dateTimePicker_endDate.Value, this.dateTimePicker_endTime.Value);
+					WebCallResult webCallResult = connectionServer.UploadBroadcastMessage(wavFilePath, this.dateTimePicker_startDate.Value, this.dateTimePicker_startTime.Value, this.dateTimePicker_endDate.Value, this.dateTimePicker_endTime.Value);
 					if (!webCallResult.Success)
 					{
 						Logger.Log("(error) Failed loading file to server " + connectionServer.ServerName + ":" + webCallResult, true, true, false, false, false, false, false);
@@ -333,13 +333,7 @@ namespace UCBroadcastMessageTool
 			}
 			catch (Exception ex)
 			{
-				Logger.Log(string.Concat(new object[]
-				{
-					"(error) failed to open CSV for limited message function.  Server=",
-					oServer.ServerName,
-					", error=",
-					ex
-				}), true, true, false, false, false, false, false);
+				Logger.Log("(error) failed to open CSV for limited message function.  Server=" + oServer.ServerName + ", error=" + ex, true, true, false, false, false, false, false);
 				return;
 			}
 			if (!limitedMessageSend.AttachToConnectionServer(oServer.ServerName, oServer.LoginName, oServer.LoginPw, out createstatus))
@@ -434,8 +428,8 @@ namespace UCBroadcastMessageTool
 				MessageBox.Show("Could not open settings database.");
 				return;
 			}
-			List<string> list;
-			if (!SettingsSqliteDatabaseFunctions.GetAllServerNames(out list))
+			List<string> serverNames;
+			if (!SettingsSqliteDatabaseFunctions.GetAllServerNames(out serverNames))
 			{
 				MessageBox.Show("Unable to load servers from settings database");
 				return;
@@ -449,19 +443,19 @@ namespace UCBroadcastMessageTool
 				this.textBox_User.Text = oLogin;
 				this.textBox_Password.Text = oPassword;
 			}
-			foreach (string text in list)
+			foreach (string serverName in serverNames)
 			{
-				if (!text.Equals("root") && !FormMain.CxnServers.Any((ConnectionServer oServer) => oServer.ServerName.Equals(text)))
+				if (!serverName.Equals("root") && !FormMain.CxnServers.Any((ConnectionServer oServer) => oServer.ServerName.Equals(serverName)))
 				{
-					if (!SettingsSqliteDatabaseFunctions.GetServerLoginInfo(text, false, out oLogin, out num, out oPassword))
+					if (!SettingsSqliteDatabaseFunctions.GetServerLoginInfo(serverName, false, out oLogin, out num, out oPassword))
 					{
 						MessageBox.Show("Failed loading server data from database");
 						return;
 					}
-					ConnectionServer item;
+					ConnectionServer connectionServer;
 					try
 					{
-						item = new ConnectionServer(text, oLogin, oPassword, false);
+						connectionServer = new ConnectionServer(serverName, oLogin, oPassword, false);
 					}
 					catch (Exception ex)
 					{
@@ -469,7 +463,7 @@ namespace UCBroadcastMessageTool
 						{
 							try
 							{
-								item = new ConnectionServer(text, oLogin, oPassword, false);
+								connectionServer = new ConnectionServer(serverName, oLogin, oPassword, false);
 								Logger.Log("Connected to server for CUPI functionality on second try", true, true, false, false, false, false, false);
 							}
 							catch (Exception ex2)
@@ -477,13 +471,13 @@ namespace UCBroadcastMessageTool
 								Logger.Log("(error) failure creating CUPI Connection server instance in ConnectionCUMIMessageFunctions constructor:" + ex2.Message, true, true, false, false, false, false, false);
 								continue;
 							}
-							FormMain.CxnServers.Add(item);
+							FormMain.CxnServers.Add(connectionServer);
 							continue;
 						}
-						MessageBox.Show(string.Format("Failed to login to server:{0} as user{1}, error={2}", text, oLogin, ex));
+						MessageBox.Show(string.Format("Failed to login to server:{0} as user{1}, error={2}", serverName, oLogin, ex));
 						continue;
 					}
-					FormMain.CxnServers.Add(item);
+					FormMain.CxnServers.Add(connectionServer);
 				}
 			}
             this.UpdateServers();
@@ -514,13 +508,13 @@ namespace UCBroadcastMessageTool
 				{
 					MessageBox.Show("Error launching help file, file not found: " + fileName);
 				}
-				catch (ObjectDisposedException ex2)
+				catch (ObjectDisposedException ex)
 				{
-					MessageBox.Show("Error launching help file, object disposed: " + ex2.Message);
+					MessageBox.Show("Error launching help file, object disposed: " + ex.Message);
 				}
-				catch (Win32Exception ex3)
+				catch (Win32Exception ex)
 				{
-					MessageBox.Show("Error launching help file, Win32Exception: " + ex3.Message);
+					MessageBox.Show("Error launching help file, Win32Exception: " + ex.Message);
 				}
 				return;
 			}
@@ -544,13 +538,13 @@ namespace UCBroadcastMessageTool
 			this.openFileDialog1.Title = "Select CSV File";
 			this.openFileDialog1.Filter = "CSV files (*.csv)|*.csv";
 
-			int minUsers;
-			int maxUsers;
+			int aliasColumn;
+			int extensionColumn;
 			if (!(this.openFileDialog1.ShowDialog() == DialogResult.OK))
 			{
 				return;
 			}
-			if (LimitedMessageSend.IsCsvValid(this.openFileDialog1.FileName, out minUsers, out maxUsers))
+			if (LimitedMessageSend.IsCsvValid(this.openFileDialog1.FileName, out aliasColumn, out extensionColumn))
 			{
                 this.textUserCsvPath.Text = this.openFileDialog1.FileName;
 				return;
@@ -566,11 +560,11 @@ namespace UCBroadcastMessageTool
 				return;
 			}
 			ConnectionServer connectionServer = null;
-			foreach (ConnectionServer connectionServer2 in FormMain.CxnServers)
+			foreach (ConnectionServer server in FormMain.CxnServers)
 			{
-				if (connectionServer2.ServerName == this.listBox_Servers.SelectedItem.ToString())
+				if (server.ServerName == this.listBox_Servers.SelectedItem.ToString())
 				{
-					connectionServer = connectionServer2;
+					connectionServer = server;
 					break;
 				}
 			}
