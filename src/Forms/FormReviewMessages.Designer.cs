@@ -9,7 +9,7 @@ namespace UCBroadcastMessageTool.Forms
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormReviewMessages));
-            this.labellabelMessageRecipients = new System.Windows.Forms.Label();
+            this.labelMessageRecipients = new System.Windows.Forms.Label();
             this.labelBroadcastMessagesOnServer = new System.Windows.Forms.Label();
             this.buttonExport = new System.Windows.Forms.Button();
             this.buttonDeleteMessage = new System.Windows.Forms.Button();
@@ -22,15 +22,15 @@ namespace UCBroadcastMessageTool.Forms
             ((System.ComponentModel.ISupportInitialize)(this.gridMessages)).BeginInit();
             this.SuspendLayout();
             // 
-            // labellabelMessageRecipients
+            // labelMessageRecipients
             // 
-            this.labellabelMessageRecipients.AutoSize = true;
-            this.labellabelMessageRecipients.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.labellabelMessageRecipients.Location = new System.Drawing.Point(12, 233);
-            this.labellabelMessageRecipients.Name = "labellabelMessageRecipients";
-            this.labellabelMessageRecipients.Size = new System.Drawing.Size(125, 13);
-            this.labellabelMessageRecipients.TabIndex = 84;
-            this.labellabelMessageRecipients.Text = "Message Recipients:";
+            this.labelMessageRecipients.AutoSize = true;
+            this.labelMessageRecipients.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.labelMessageRecipients.Location = new System.Drawing.Point(12, 233);
+            this.labelMessageRecipients.Name = "labelMessageRecipients";
+            this.labelMessageRecipients.Size = new System.Drawing.Size(125, 13);
+            this.labelMessageRecipients.TabIndex = 84;
+            this.labelMessageRecipients.Text = "Message Recipients:";
             // 
             // labelBroadcastMessagesOnServer
             // 
@@ -146,7 +146,7 @@ namespace UCBroadcastMessageTool.Forms
             this.Controls.Add(this.gridMessageRecipients);
             this.Controls.Add(this.labelBroadcastMessagesOnServer);
             this.Controls.Add(this.gridMessages);
-            this.Controls.Add(this.labellabelMessageRecipients);
+            this.Controls.Add(this.labelMessageRecipients);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MinimumSize = new System.Drawing.Size(482, 392);
             this.Name = "FormReviewMessages";
@@ -160,7 +160,7 @@ namespace UCBroadcastMessageTool.Forms
 
         #endregion
 
-        internal System.Windows.Forms.Label labellabelMessageRecipients;
+        internal System.Windows.Forms.Label labelMessageRecipients;
         private CustomDataGridView gridMessages;
         internal System.Windows.Forms.Label labelBroadcastMessagesOnServer;
         private CustomDataGridView gridMessageRecipients;

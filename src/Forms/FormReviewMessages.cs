@@ -203,20 +203,20 @@ namespace UCBroadcastMessageTool.Forms
             using (var outStream = new StreamWriter(saveFileDialog1.FileName))
             {
                 //Write the header
-                var header = "";
+                var line = "";
                 var columnCount = _dataTableMessageRecipients.Columns.Count;
                 foreach (DataColumn column in _dataTableMessageRecipients.Columns)
                 {
-                    header = header + column.ColumnName + ",";
+                    line = line + column.ColumnName + ",";
                 }
 
-                header = header.TrimEnd(',');
-                outStream.WriteLine(header);
+                line = line.TrimEnd(',');
+                outStream.WriteLine(line);
 
                 //Write the rows
                 foreach (DataRow row in _dataTableMessageRecipients.Rows)
                 {
-                    header = "";
+                    line = "";
                     for (var x = 0; x < columnCount; x++)
                     {
                         // A value holding a comma is wrapped in double quotes so it stays one
@@ -224,16 +224,16 @@ namespace UCBroadcastMessageTool.Forms
                         // as is.
                         if (row[x].ToString().Contains(","))
                         {
-                            header = header + '"' + row[x] + "\",";
+                            line = line + '"' + row[x] + "\",";
                         }
                         else
                         {
-                            header = header + row[x] + ",";
+                            line = line + row[x] + ",";
                         }
                     }
 
-                    header = header.TrimEnd(',');
-                    outStream.WriteLine(header);
+                    line = line.TrimEnd(',');
+                    outStream.WriteLine(line);
                 }
 
                 outStream.Close();
